@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using LorneRen.Model;
+using NHibernate;
+using NHibernate.Criterion;
+
+namespace LorneRen.Model
+{
+    public class Msg_RWZTList : NHListBase
+    {
+        /// <summary>
+        /// ЛёШЁЫљгаЗЂЙ§ЕФЪТМў
+        /// </summary>
+        /// <returns></returns>
+        public IList<TaskStatus> GetList()
+        {
+            string hql = "from TaskStatus";
+            ISession session = BllFactory.SessionFactory.OpenSession();
+            IQuery query = session.CreateQuery(hql);
+            IList<TaskStatus> list = null;
+            try
+            {
+                list = query.List<TaskStatus>();
+            }
+            finally
+            {
+                session.Close();
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// ИљОнЪТМўБрКХЛёШЁЪТМўа§ЯИРИЫЕ
+        /// </summary>
+        /// <param name="id">ЪТМўБрКХ</param>
+        /// <returns></returns>
+        public TaskStatus GetById(int id)
+        {
+            ISession session = BllFactory.SessionFactory.OpenSession();
+            TaskStatus item = null;
+            try
+            {
+                item = session.Get<TaskStatus>(id);
+            }
+            finally
+            {
+                session.Close();
+            }
+            return item;
+        }
+
+        #region Ёя-add-Ёя
+
+        public bool Save(TaskStatus item, bool isAdd)
+        {
+            return base.Save(item, isAdd);
+        }
+
+        #endregion
+
+    }
+}
