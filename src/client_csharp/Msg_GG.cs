@@ -125,9 +125,9 @@ namespace LorneRen.Model
             set { _bz = value; }
         }
 
-        private ISet _ggfl = new HashedSet();
+        private ISet<Msg_GGFL> _ggfl = new HashSet<Msg_GGFL>();
 
-        public ISet GGLX
+        public ISet<Msg_GGFL> GGLX
         {
             get { return _ggfl; }
             set { _ggfl = value; }

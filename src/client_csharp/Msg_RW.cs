@@ -1,5 +1,5 @@
 using System;
-using Iesi.Collections;
+using System.Collections.Generic;
 
 namespace LorneRen.Model {
     /// <summary>
@@ -174,8 +174,8 @@ namespace LorneRen.Model {
         /// <summary>
         /// 负责人
         /// </summary>
-        private ISet _users = new HashedSet();
-        public virtual ISet Users {
+        private ISet<Msg_XXYH> _users = new HashSet<Msg_XXYH>();
+        public virtual ISet<Msg_XXYH> Users {
             get { return _users; }
             set { _users = value; }
         }

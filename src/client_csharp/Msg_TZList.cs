@@ -79,7 +79,7 @@ namespace LorneRen.Model {
             strSql.Append("order by a.XGSJ desc ");
 
             ISession session = BllFactory.SessionFactory.OpenSession();
-            IQuery query = session.CreateSQLQuery(strSql.ToString(), "obj", typeof(Msg_TZ));
+            IQuery query = session.CreateSQLQuery(strSql.ToString()).AddEntity("obj", typeof(Msg_TZ));
             query.SetString("p_userid",userid);
 
             IList<Msg_TZ> list = null;
@@ -148,7 +148,7 @@ namespace LorneRen.Model {
             strSql.Append("order by a.XGSJ desc ");
 
             ISession session = BllFactory.SessionFactory.OpenSession();
-            IQuery query = session.CreateSQLQuery(strSql.ToString(), "obj", typeof(Msg_TZ));
+            IQuery query = session.CreateSQLQuery(strSql.ToString()).AddEntity("obj", typeof(Msg_TZ));
             query.SetString("p_userid", userid);
             if (bt != null)
                 query.SetString("p_bt", "%" + bt + "%");
@@ -186,7 +186,7 @@ namespace LorneRen.Model {
             strSql.Append("from Msg_TZ a ");
             strSql.Append("where FBR = :p_userid or SHR = :p_userid ");
             ISession session = BllFactory.SessionFactory.OpenSession();
-            IQuery query = session.CreateSQLQuery(strSql.ToString(), "obj", typeof(Msg_TZ));
+            IQuery query = session.CreateSQLQuery(strSql.ToString()).AddEntity("obj", typeof(Msg_TZ));
             query.SetString("p_userid", userid);
 
             IList<Msg_TZ> list = null;
@@ -312,7 +312,7 @@ namespace LorneRen.Model {
             xtxx.Kind = new Msg_XTXXLXList().GetById(1);
             xtxx.Id = System.Guid.NewGuid().ToString();
             xtxx.Title = xtxx.Kind.KindName;
-            xtxx.Content = string.Format(xtxx.Kind.KindDescription,msg.Title,msg.Sender);
+            xtxx.Content = string.Format(xtxx.Kind.KindDescription,msg.Title,msg.Sender.UserName);
             xtxx.Remark = "";
             xtxx.PublishTime = DateTime.Now;
             addXTXXReaders(xtxx, msg);
@@ -332,7 +332,7 @@ namespace LorneRen.Model {
         }
 
         private void addXTXXReaders(Msg_XTXX xtxx, Msg_TZ tz) {
-            Iesi.Collections.ISet set = tz.Readers;
+            ISet<Msg_XXYH> set = tz.Readers;
             Msg_XXYHList yhlist = new Msg_XXYHList();
             foreach (Msg_XXYH item in set) {
                 xtxx.Readers.Add(yhlist.GetById(item.UserId));

@@ -91,7 +91,7 @@ namespace LorneRen.Model
             sb.Append("from Msg_RW a ");
             sb.Append("where SFQX = 0 ");
 
-            int cm = (int)(isReverse ? RWMsgType.ALL : msgtype);
+            int cm = (int)(isReverse ? default(RWMsgType) : msgtype);
             switch (msgtype)
             {
                 case RWMsgType.ALL:
@@ -121,7 +121,7 @@ namespace LorneRen.Model
             }
             sb.Append("order by a.XGSJ desc ");
             ISession session = BllFactory.SessionFactory.OpenSession();
-            IQuery query = session.CreateSQLQuery(sb.ToString(), "obj", typeof(Msg_RW));
+            IQuery query = session.CreateSQLQuery(sb.ToString()).AddEntity("obj", typeof(Msg_RW));
             query.SetString("userid", userid);
             IList<Msg_RW> list = null;
             try
@@ -173,7 +173,7 @@ namespace LorneRen.Model
             sb.Append("from Msg_RW a ");
             sb.Append("where SFQX = 0 ");
 
-            int cm = (int)(isReverse ? RWMsgType.ALL : msgtype);
+            int cm = (int)(isReverse ? default(RWMsgType) : msgtype);
             switch (msgtype)
             {
                 case RWMsgType.ALL:
@@ -220,7 +220,7 @@ namespace LorneRen.Model
             sb.Append("order by a.XGSJ desc ");
 
             ISession session = BllFactory.SessionFactory.OpenSession();
-            IQuery query = session.CreateSQLQuery(sb.ToString(), "obj", typeof(Msg_RW));
+            IQuery query = session.CreateSQLQuery(sb.ToString()).AddEntity("obj", typeof(Msg_RW));
             query.SetString("userid", userid);
             if (bt != null)
             {
@@ -276,7 +276,7 @@ namespace LorneRen.Model
             sb.Append("from Msg_RW a ");
             sb.Append("where a.RWBH = :id");
             ISession session = BllFactory.SessionFactory.OpenSession();
-            IQuery query = session.CreateSQLQuery(sb.ToString(), "obj", typeof(Msg_RW));
+            IQuery query = session.CreateSQLQuery(sb.ToString()).AddEntity("obj", typeof(Msg_RW));
             query.SetString("id", id);
             try
             {

@@ -44,7 +44,7 @@ namespace LorneRen.Model
 		private DateTime _shsj;
 		private DateTime _xgsj;
 		private int _sfhz;
-        private ISet _readers = new HashedSet();
+        private ISet<Msg_XXYH> _readers = new HashSet<Msg_XXYH>();
         private int _xxlx;
 		#endregion
 		
@@ -156,7 +156,7 @@ namespace LorneRen.Model
         /// <summary>
         /// ЯћЯЂЖСепОЏБЈЪБРлЛ§ЙЄМЧТМ
         /// </summary>
-        public virtual ISet Readers
+        public virtual ISet<Msg_XXYH> Readers
         {
             set { _readers = value; }
             get { return _readers; }

@@ -14,7 +14,7 @@ namespace LorneRen.Model
         private string _nr;
         private DateTime _fbsj;
         private string _bz;
-        private ISet _readers = new HashedSet();
+        private ISet<Msg_XXYH> _readers = new HashSet<Msg_XXYH>();
 
         private SystemMessageKind _xxlx = new SystemMessageKind();
 
@@ -73,7 +73,7 @@ namespace LorneRen.Model
         /// <summary>
         /// ЯћЯЂЖСепОЏБЈЪБРлЛ§ЙЄМЧТМ
         /// </summary>
-        public ISet Readers
+        public ISet<Msg_XXYH> Readers
         {
             get { return _readers; }
             set { _readers = value; }

@@ -12,7 +12,7 @@ namespace LorneRen.Model
 
         public BllFactory(string appDir)
         {
-            string baseDir = appDir + "\\nhibernate.config";
+            string baseDir = System.IO.Path.Combine(appDir, "nhibernate.config");
             log4net.Config.XmlConfigurator.Configure();
            
             Configuration = new Configuration();
@@ -32,7 +32,7 @@ namespace LorneRen.Model
 
         public BllFactory(string appDir, string cfgFileName)
         {
-            string baseDir = appDir + "\\" + cfgFileName;
+            string baseDir = System.IO.Path.Combine(appDir, cfgFileName);
             log4net.Config.XmlConfigurator.Configure();
 
             Configuration = new Configuration();
