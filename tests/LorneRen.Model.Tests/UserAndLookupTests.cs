@@ -1,7 +1,4 @@
-using System.Collections.Generic;
-using System.Linq;
 using LorneRen.Model;
-using NHibernate;
 using Xunit;
 
 namespace LorneRen.Model.Tests
