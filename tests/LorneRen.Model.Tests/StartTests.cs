@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using LorneRen.Model;
 using NHibernate;
+using NHibernate.Cfg;
 using Xunit;
 
 namespace LorneRen.Model.Tests
@@ -36,6 +38,9 @@ namespace LorneRen.Model.Tests
             new BllFactory(AppContext.BaseDirectory, "nhibernate.config");
             Assert.NotNull(BllFactory.SessionFactory.GetClassMetadata(typeof(Msg_RW)));
             Assert.ThrowsAny<Exception>(() => new BllFactory(AppContext.BaseDirectory, "missing.config"));
+            string empty = Directory.CreateTempSubdirectory().FullName;
+            Assert.Throws<HibernateConfigException>(() => new BllFactory(empty));
+            Assert.NotNull(BllFactory.SessionFactory.GetClassMetadata(typeof(Msg_RW)));
         }
     }
 }

@@ -67,6 +67,7 @@ namespace LorneRen.Model.Tests
                 opened.Users.Select(u => u.UserId).OrderBy(s => s));
             string[] all = Ids(tasks.GetList(first.UserId));
             Assert.True(Array.IndexOf(all, task.RWBH) < Array.IndexOf(all, older.RWBH));
+            Assert.Equal(new[] { task.RWBH }, Ids(tasks.GetList(second.UserId)));
 
             opened.BT = "Inventory of May";
             Assert.True(tasks.Save(opened, false));

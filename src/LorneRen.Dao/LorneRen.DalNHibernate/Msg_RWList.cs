@@ -46,9 +46,10 @@ namespace LorneRen.Model
         /// <returns></returns>
         public IList<Msg_RW> GetList(string userid)
         {
-            string hql = "from Msg_RW a order by a.XGSJ desc ";
+            string hql = "select a from Msg_RW a join a.Users u where u.UserId = :userid order by a.XGSJ desc ";
             ISession session = BllFactory.SessionFactory.OpenSession();
             IQuery query = session.CreateQuery(hql);
+            query.SetString("userid", userid);
             IList<Msg_RW> list = null;
             try
             {

@@ -26,6 +26,7 @@ namespace LorneRen.Model
             catch (Exception content)
             {
                 string exs = content.ToString();
+                throw;
             }
             _sessionFactory = Configuration.BuildSessionFactory();
         }
