@@ -38,8 +38,8 @@ namespace LorneRen.Model.Tests
             new BllFactory(AppContext.BaseDirectory, "nhibernate.config");
             Assert.NotNull(BllFactory.SessionFactory.GetClassMetadata(typeof(Msg_RW)));
             Assert.ThrowsAny<Exception>(() => new BllFactory(AppContext.BaseDirectory, "missing.config"));
-            string empty = Directory.CreateTempSubdirectory().FullName;
-            Assert.Throws<HibernateConfigException>(() => new BllFactory(empty));
+            string noConfig = Path.Combine(AppContext.BaseDirectory, "no-config");
+            Assert.Throws<HibernateConfigException>(() => new BllFactory(noConfig));
             Assert.NotNull(BllFactory.SessionFactory.GetClassMetadata(typeof(Msg_RW)));
         }
     }
