@@ -1,20 +1,20 @@
 namespace LorneRen.Model
 {
     /// <summary>
-    /// ЯћЯЂРраЭ
+    /// 消息类型
     /// </summary>
     public class MessageKind
     {
-        #region ЙЙдьКЏЪ§
+        #region 构造函数
         public MessageKind() { }
         #endregion
 
-        #region БэЪєЗћ
+        #region 表属性
         private int _bh;
         private string _lxmc;
         private string _bz;
         /// <summary>
-        /// ЯћЯЂРраЭБрКХ
+        /// 消息类型编号
         /// </summary>
         public int Id
         {
@@ -22,7 +22,7 @@ namespace LorneRen.Model
             set { _bh = value; }
         }
         /// <summary>
-        /// ЯћЯЂРраЭУћГЦ
+        /// 消息类型名称
         /// </summary>
         public string KindName
         {
@@ -30,7 +30,7 @@ namespace LorneRen.Model
             set { _lxmc = value; }
         }
         /// <summary>
-        /// БИзЂ
+        /// 备注
         /// </summary>
         public string Remark
         {

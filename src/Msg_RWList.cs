@@ -10,10 +10,10 @@ namespace LorneRen.Model
 {
     public class Msg_RWList : NHListBase
     {
-        #region БэЪєгыЪєад
+        #region 表属与属性
 
         /// <summary>
-        /// ШЮЮёЛиИДЪТМўЕФЪаЪ§
+        /// 任务回复事件
         /// </summary>
         /// <param name="msgid"></param>
         /// <param name="userid"></param>
@@ -40,9 +40,9 @@ namespace LorneRen.Model
             return mgr.Save(remsg, isAdd);
         }
         /// <summary>
-        /// ЛёШЁИј¶С»§ЗыЧѓЕФЪТМўСаБэ
+        /// 获取给用户的事件列表
         /// </summary>
-        /// <param name="userid">¶С»§БрКХ</param>
+        /// <param name="userid">用户编号</param>
         /// <returns></returns>
         public IList<Msg_RW> GetList(string userid)
         {
@@ -63,7 +63,7 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// ЛёШЁИј¶С»§ЗыЧѓЕФЪТМўСаБэ
+        /// 获取给用户的事件列表
         /// </summary>
         /// <param name="userid"></param>
         /// <returns></returns>
@@ -138,7 +138,7 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// ЛёШЁИј¶С»§ЗыЧѓЕФЪТМўСаБэ,ИљОнЬиЖЈЕФВЮЪ§гаЬѕМўЙ§ТЫ
+        /// 获取给用户的事件列表,根据特定的参数有条件过滤
         /// </summary>
         /// <param name="userid"></param>
         /// <param name="msgtype"></param>
@@ -246,9 +246,9 @@ namespace LorneRen.Model
 
 
         /// <summary>
-        /// ИљОнЪТМўБрКХЛёШЁЪТМўа§ЯИРИЫЕ
+        /// 根据事件编号获取事件详细说明
         /// </summary>
-        /// <param name="id">ЪТМўБрКХ</param>
+        /// <param name="id">事件编号</param>
         /// <returns></returns>
         public Msg_RW GetById(string id)
         {
@@ -300,7 +300,7 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// гЛЛЇЖСЪТМў
+        /// 用户读事件
         /// </summary>
         /// <param name="msgid"></param>
         /// <param name="userid"></param>
@@ -392,7 +392,7 @@ namespace LorneRen.Model
         }
 
         #endregion
-        #region  ЫНгаЗНЗЈ
+        #region  私有方法
 
         private void addXTXXUsers(Msg_XTXX xtxx, Msg_RW tz)
         {
@@ -404,7 +404,7 @@ namespace LorneRen.Model
 
         #endregion
 
-        #region Ёя-add-Ёя
+        #region ★-add-★
 
         public bool Save(Msg_RW item, bool isAdd)
         {
@@ -413,7 +413,7 @@ namespace LorneRen.Model
 
         #endregion
 
-        #region РЉеЙКЏЪ§
+        #region 扩展函数
 
         public delegate void RWHZEventHandler(string msgid, TaskReply remsg, ref bool cancel);
         public event RWHZEventHandler OnReMsg;

@@ -5,11 +5,11 @@ using Iesi.Collections;
 namespace LorneRen.Model
 {
     /// <summary>
-    /// ЯћЯЂ
+    /// 消息
     /// </summary>
     public class Msg_TZ
 	{
-		#region ЙЙдьКЏЪ§
+		#region 构造函数
 
         public Msg_TZ()
 		{
@@ -31,7 +31,7 @@ namespace LorneRen.Model
         }
 		#endregion
 
-		#region БфСП
+		#region 变量
 		private string _bh;
         private Msg_TZFL _flbh;
 		private string _bt;
@@ -48,10 +48,10 @@ namespace LorneRen.Model
         private int _xxlx;
 		#endregion
 		
-		#region ЪєадичЯо
+		#region 属性
 
 		/// <summary>
-		/// ЯћЯЂБрКХ
+		/// 消息编号
 		/// </summary>
 		public virtual string Id
 		{
@@ -60,7 +60,7 @@ namespace LorneRen.Model
 		}
 
         /// <summary>
-        /// ЯћЯЂТЮЕР
+        /// 消息分类
         /// </summary>
         public virtual Msg_TZFL Category
         {
@@ -69,7 +69,7 @@ namespace LorneRen.Model
         }
 
 		/// <summary>
-		/// ЯћЯЂБъЬт
+		/// 消息标题
 		/// </summary>
 		public virtual string Title
 		{
@@ -77,7 +77,7 @@ namespace LorneRen.Model
 			get { return _bt; }
 		}
 		/// <summary>
-		/// ЯћЯЂФкШн
+		/// 消息内容
 		/// </summary>
 		public virtual string Content
 		{
@@ -86,7 +86,7 @@ namespace LorneRen.Model
 		}
 
 		/// <summary>
-		/// ЯћЯЂЗЂВМЪБМф
+		/// 消息发布时间
 		/// </summary>
 		public virtual DateTime StartTime
 		{
@@ -94,7 +94,7 @@ namespace LorneRen.Model
 			get { return _kssj; }
 		}
 		/// <summary>
-		/// ЯћЯЂЙиБеЪБМф
+		/// 消息关闭时间
 		/// </summary>
 		public virtual DateTime EndTime
 		{
@@ -103,7 +103,7 @@ namespace LorneRen.Model
 		}
 
 		/// <summary>
-		/// ЯћЯЂЗЂВМепбЁдёЛђШЫ
+		/// 消息发布者
 		/// </summary>
         public virtual Msg_XXYH Sender
         {
@@ -111,7 +111,7 @@ namespace LorneRen.Model
             get { return _fbr; }
         }
 		/// <summary>
-		/// ЯћЯЂЪѓадзДЬЌ
+		/// 消息审核状态
 		/// </summary>
 		public virtual int AuditStatus
 		{
@@ -119,7 +119,7 @@ namespace LorneRen.Model
 			get { return _shzt; }
 		}
 		/// <summary>
-		/// ЯћЯЂЩѓКЫепбЁдёЛђШЫ
+		/// 消息审核者
 		/// </summary>
 		public virtual string Auditor
 		{
@@ -127,7 +127,7 @@ namespace LorneRen.Model
 			get { return _shr; }
 		}
 		/// <summary>
-		/// ЯћЯЂЩѓКЫЪБМф
+		/// 消息审核时间
 		/// </summary>
 		public virtual DateTime AuditTime
 		{
@@ -136,7 +136,7 @@ namespace LorneRen.Model
 		}
 
 		/// <summary>
-		/// ЯћЯЂзюКѓаоИФЪБМф
+		/// 消息最后修改时间
 		/// </summary>
 		public virtual DateTime ModifiedTime
 		{
@@ -145,7 +145,7 @@ namespace LorneRen.Model
 		}
 
 		/// <summary>
-		/// ЪЧЗёашвЊЛиИД
+		/// 是否需要回复
 		/// </summary>
         public virtual int IsReplied
         {
@@ -154,7 +154,7 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// ЯћЯЂЖСепОЏБЈЪБРлЛ§ЙЄМЧТМ
+        /// 消息读者
         /// </summary>
         public virtual ISet<Msg_XXYH> Readers
         {
@@ -164,7 +164,7 @@ namespace LorneRen.Model
 
 
         /// <summary>
-        /// ЬэМггУгкЪЖБ№ЯЕЭГЯћЯЂХгЯњЯћЯЂ
+        /// 用于识别系统消息的消息类型
         /// </summary>
         public virtual int Kind
         {

@@ -1,11 +1,11 @@
 namespace LorneRen.Model
 {
     /// <summary>
-    /// ЯћЯЂРраЭ
+    /// 消息类型
     /// </summary>
     public class Msg_TZFL
     {
-        #region БфСП
+        #region 变量
 
         private int _flbh;
         private string _flmc;
@@ -13,13 +13,13 @@ namespace LorneRen.Model
 
         #endregion
 
-        #region ЙЙдьКЏЪ§
+        #region 构造函数
         public Msg_TZFL() { }
         #endregion
 
-        #region ЪєадичЯо
+        #region 属性
         /// <summary>
-        /// РраЭБрКХ
+        /// 类型编号
         /// </summary>
         public int CategoryId
         {
@@ -28,7 +28,7 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// РраЭУћГЦ
+        /// 类型名称
         /// </summary>
         public string CategoryName
         {
@@ -37,7 +37,7 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// БИзЂ
+        /// 备注
         /// </summary>
         public string Remark
         {

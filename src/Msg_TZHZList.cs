@@ -7,7 +7,7 @@ namespace LorneRen.Model
 {
     public class Msg_TZHZList : NHListBase
     {
-        #region ЕёггЫцРърЂЪС
+        #region 公有方法
         public bool Exists(string msgid, string userid)
         {
             ISession session = BllFactory.SessionFactory.OpenSession();
@@ -31,7 +31,7 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// ЛёШЁЯћЯЂЪТМўЕФЛиИДЪТМўепБэ
+        /// 获取消息事件的回复列表
         /// </summary>
         /// <returns></returns>
         public IList<NoticeReply> GetList()
@@ -52,7 +52,7 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// ИљОнЯћЯЂЪТМўЕФБрКХПЩвдЯдЪОЫљга(userid==null)ЛђепЪЧжИЖЈгЛЛЇЕФХёИхМЧТМ(userid==xxx)
+        /// 根据消息事件的编号可以显示所有(userid==null)或者是指定用户的批复记录(userid==xxx)
         /// </summary>
         /// <param name="msgid"></param>
         /// <param name="userid"></param>
@@ -81,9 +81,9 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// ИљОнЪТМўБрКХЛёШЁЪТМўа§ЯИРИЫЕ
+        /// 根据事件编号获取事件详细说明
         /// </summary>
-        /// <param name="id">ЪТМўБрКХ</param>
+        /// <param name="id">事件编号</param>
         /// <returns></returns>
         public NoticeReply GetById(string id)
         {
@@ -125,7 +125,7 @@ namespace LorneRen.Model
         }
 
         #endregion
-        #region Ёя-add-Ёя
+        #region ★-add-★
 
         public bool Save(NoticeReply item, bool isAdd)
         {

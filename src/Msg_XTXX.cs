@@ -5,7 +5,7 @@ using Iesi.Collections;
 namespace LorneRen.Model
 {
     /// <summary>
-    /// ФквЊгГЩфЕФvo
+    /// 需要映射的vo
     /// </summary>
     public class Msg_XTXX
     {
@@ -21,7 +21,7 @@ namespace LorneRen.Model
         public Msg_XTXX() { }
 
         /// <summary>
-        /// ЯћЯЂБрКХ
+        /// 消息编号
         /// </summary>
         public string Id
         {
@@ -29,7 +29,7 @@ namespace LorneRen.Model
             set { _bh = value; }
         }
         /// <summary>
-        /// ЯћЯЂБъЬт
+        /// 消息标题
         /// </summary>
         public string Title
         {
@@ -37,7 +37,7 @@ namespace LorneRen.Model
             set { _bt = value; }
         }
         /// <summary>
-        /// ЯћЯЂФкШн
+        /// 消息内容
         /// </summary>
         public string Content
         {
@@ -45,7 +45,7 @@ namespace LorneRen.Model
             set { _nr = value; }
         }
         /// <summary>
-        /// ЯћЯЂЗЂВМЪБМф
+        /// 消息发布时间
         /// </summary>
         public DateTime PublishTime
         {
@@ -53,7 +53,7 @@ namespace LorneRen.Model
             set { _fbsj = value; }
         }
         /// <summary>
-        /// БИзЂ
+        /// 备注
         /// </summary>
         public string Remark
         {
@@ -62,7 +62,7 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// ЯћЯЂРраЭ
+        /// 消息类型
         /// </summary>
         public SystemMessageKind Kind
         {
@@ -71,7 +71,7 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// ЯћЯЂЖСепОЏБЈЪБРлЛ§ЙЄМЧТМ
+        /// 消息读者
         /// </summary>
         public ISet<Msg_XXYH> Readers
         {

@@ -8,7 +8,7 @@ namespace LorneRen.Model
     public class Msg_XTXXList : NHListBase
     {
         /// <summary>
-        /// ЛёШЁЫљгаЗЂЙ§ЕФЪТМў
+        /// 获取所有发过的事件
         /// </summary>
         /// <returns></returns>
         public IList<Msg_XTXX> GetList()
@@ -29,9 +29,9 @@ namespace LorneRen.Model
         }
 
         /// <summary>
-        /// ИљОнЪТМўБрКХЛёШЁЪТМўа§ЯИРИЫЕ
+        /// 根据事件编号获取事件详细说明
         /// </summary>
-        /// <param name="id">ЪТМўБрКХ</param>
+        /// <param name="id">事件编号</param>
         /// <returns></returns>
         public Msg_XTXX GetById(string id)
         {

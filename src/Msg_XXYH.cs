@@ -1,11 +1,11 @@
 namespace LorneRen.Model
 {
     /// <summary>
-    /// ЯћЯЂгУЛЇЪЕЬх
+    /// 消息用户实体
     /// </summary>
     public class Msg_XXYH
     {
-        #region ЫНгазжЖЮ
+        #region 私有字段
 
         private string _yhbh;
         private string _yhmc;
@@ -13,7 +13,7 @@ namespace LorneRen.Model
 
         #endregion
 
-        #region ЙЙдьКЏЪ§
+        #region 构造函数
 
         public Msg_XXYH()
         {
@@ -28,10 +28,10 @@ namespace LorneRen.Model
         }
         #endregion
 
-        #region БэЪєМАЪєад
+        #region 表属及属性
 
         /// <summary>
-        /// гЛЛЇБрКХ
+        /// 用户编号
         /// </summary>
         public string UserId
         {
@@ -39,7 +39,7 @@ namespace LorneRen.Model
             set { _yhbh = value; }
         }
         /// <summary>
-        /// гЛЛЇУћГЦ
+        /// 用户名称
         /// </summary>
         public string UserName
         {
@@ -47,7 +47,7 @@ namespace LorneRen.Model
             set { _yhmc = value; }
         }
         /// <summary>
-        /// БИзЂ
+        /// 备注
         /// </summary>
         public string Remark
         {

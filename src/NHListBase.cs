@@ -6,7 +6,7 @@ namespace LorneRen.Model
 {
     public class NHListBase
     {
-        #region ЫНгаЗНЗЈ
+        #region 私有方法
 
         protected bool Save(object item, bool isAdd)
         {

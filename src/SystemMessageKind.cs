@@ -1,20 +1,20 @@
 namespace LorneRen.Model
 {
     /// <summary>
-    /// ЯЕЭГЯћЯЂРраЭ
-    /// гУгкзљГЩЯћЯЂЯъЯИзДЬЌ
+    /// 系统消息类型
+    /// 用于组成消息详细状态
     /// </summary>
     public class SystemMessageKind
     {
         public SystemMessageKind() { }
 
-        #region БэЪєЯюЃЌЖдгІДњТыЕФзжЖЮ
+        #region 表属项，对应代码的字段
 
         private int _lxbh;
         private string _lxmc;
         private string _lxsm;
         /// <summary>
-        /// РраЭБрКХ
+        /// 类型编号
         /// </summary>
         public int KindId
         {
@@ -22,7 +22,7 @@ namespace LorneRen.Model
             set { _lxbh = value; }
         }
         /// <summary>
-        /// РраЭУћГЦ
+        /// 类型名称
         /// </summary>
         public string KindName
         {
@@ -30,7 +30,7 @@ namespace LorneRen.Model
             set { _lxmc = value; }
         }
         /// <summary>
-        /// РраЭРраЭЫЕУї
+        /// 类型说明
         /// </summary>
         public string KindDescription
         {

@@ -3,11 +3,11 @@ using Iesi.Collections;
 namespace LorneRen.Model
 {
     /// <summary>
-    /// ШЮЮёМЖБ№
+    /// 任务级别
     /// </summary>
     public class TaskLevel
     {
-		#region ЙЙдьКЏЪ§
+		#region 构造函数
 
         public TaskLevel()
 		{
@@ -15,17 +15,17 @@ namespace LorneRen.Model
 		}
 		#endregion
 
-		#region БфСП
+		#region 变量
 		private int _jbbh;
 		private string _jbmc;
 		private string _bz;
 
 		#endregion
 		
-		#region ЪєадичЯо
+		#region 属性
 
 		/// <summary>
-		/// МЖБ№БрКХ
+		/// 级别编号
 		/// </summary>
 		public int LevelId
 		{
@@ -33,7 +33,7 @@ namespace LorneRen.Model
 			get { return _jbbh; }
 		}
 		/// <summary>
-		/// МЖБ№УћГЦ
+		/// 级别名称
 		/// </summary>
 		public string LevelName
 		{
@@ -41,7 +41,7 @@ namespace LorneRen.Model
 			get { return _jbmc; }
 		}
 		/// <summary>
-		/// БИзЂ
+		/// 备注
 		/// </summary>
 		public string Remark
 		{

@@ -1,11 +1,11 @@
 namespace LorneRen.Model
 {
     /// <summary>
-    /// ШЮЮёзДЬЌ
+    /// 任务状态
     /// </summary>
     public class TaskStatus
     {
-        #region ЫНгазжЖЮ
+        #region 私有字段
 
         private int _ztbh;
         private string _ztmc;
@@ -13,16 +13,16 @@ namespace LorneRen.Model
 
         #endregion
 
-        #region ЙЙдьКЏЪ§
+        #region 构造函数
 
         public TaskStatus() { }
 
         #endregion
 
-        #region БэЪєМАЪєад
+        #region 表属及属性
 
         /// <summary>
-        /// зДЬЌБрКХ
+        /// 状态编号
         /// </summary>
         public int StatusId
         {
@@ -30,7 +30,7 @@ namespace LorneRen.Model
             set { _ztbh = value; }
         }
         /// <summary>
-        /// зДЬЌУћГЦ
+        /// 状态名称
         /// </summary>
         public string StatusName
         {
@@ -38,7 +38,7 @@ namespace LorneRen.Model
             set { _ztmc = value; }
         }
         /// <summary>
-        /// БИзЂ
+        /// 备注
         /// </summary>
         public string Remark
         {
