@@ -1,4 +1,3 @@
-using System;
 using NHibernate;
 using NHibernate.Cfg;
 
@@ -12,34 +11,26 @@ namespace LorneRen.Model
 
         public BllFactory(string appDir)
         {
-            string baseDir = System.IO.Path.Combine(appDir, "nhibernate.config");
+            string cfgPath = System.IO.Path.Combine(appDir, "nhibernate.config");
             log4net.Config.XmlConfigurator.Configure();
            
             Configuration = new Configuration();
             Configuration.SetDefaultAssembly(typeof(Msg_XXYH).Assembly.FullName);
             Configuration.SetDefaultNamespace(typeof(Msg_XXYH).Namespace);
 
-            try
-            {
-                Configuration.Configure(baseDir);
-            }
-            catch (Exception content)
-            {
-                string exs = content.ToString();
-                throw;
-            }
+            Configuration.Configure(cfgPath);
             _sessionFactory = Configuration.BuildSessionFactory();
         }
 
         public BllFactory(string appDir, string cfgFileName)
         {
-            string baseDir = System.IO.Path.Combine(appDir, cfgFileName);
+            string cfgPath = System.IO.Path.Combine(appDir, cfgFileName);
             log4net.Config.XmlConfigurator.Configure();
 
             Configuration = new Configuration();
             Configuration.SetDefaultAssembly(typeof(Msg_XXYH).Assembly.FullName);
             Configuration.SetDefaultNamespace(typeof(Msg_XXYH).Namespace);
-            Configuration.Configure(baseDir);
+            Configuration.Configure(cfgPath);
             _sessionFactory = Configuration.BuildSessionFactory();
         }
         public static BllFactory Factory
