@@ -101,23 +101,23 @@ namespace LorneRen.Model
                     break;
                 case RWMsgType.Audit:
                     sb.Append("and SHR = :userid ");
-                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, (int)cm));
+                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, cm));
                     break;
                 case RWMsgType.Readed:
                     sb.Append("and RWBH in (select RWBH from Msg_YHRWLB where YHBH = :userid) ");
-                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, (int)cm));
+                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, cm));
                     break;
                 case RWMsgType.MyAudit:
                     sb.Append("and SHR = :userid ");
-                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, (int)cm));
+                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, cm));
                     break;
                 case RWMsgType.MyMsg:
                     sb.Append("and FBR = :userid ");
-                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, (int)cm));
+                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, cm));
                     break;
                 case RWMsgType.Today:
                     sb.Append("and RWBH in (select RWBH from Msg_YHRWLB where YHBH = :userid) ");
-                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, (int)cm));
+                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, cm));
                     break;
             }
             sb.Append("order by a.XGSJ desc ");
@@ -183,23 +183,23 @@ namespace LorneRen.Model
                     break;
                 case RWMsgType.Audit:
                     sb.Append("and SHR = :userid ");
-                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, (int)cm));
+                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, cm));
                     break;
                 case RWMsgType.Readed:
                     sb.Append("and RWBH in (select RWBH from Msg_YHRWLB where YHBH = :userid) ");
-                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, (int)cm));
+                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, cm));
                     break;
                 case RWMsgType.MyAudit:
                     sb.Append("and SHR = :userid ");
-                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, (int)cm));
+                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, cm));
                     break;
                 case RWMsgType.MyMsg:
                     sb.Append("and FBR = :userid ");
-                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, (int)cm));
+                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, cm));
                     break;
                 case RWMsgType.Today:
                     sb.Append("and RWBH in (select RWBH from Msg_YHRWLB where YHBH = :userid) ");
-                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, (int)cm));
+                    sb.Append(string.Format("and dbo.fun_getRWMsgType(RWBH, :userid) & {0} = {1} ", (int)msgtype, cm));
                     break;
             }
             if (bt != null)
@@ -394,9 +394,9 @@ namespace LorneRen.Model
         #endregion
         #region  私有方法
 
-        private void addXTXXUsers(Msg_XTXX xtxx, Msg_RW tz)
+        private void addXTXXUsers(Msg_XTXX xtxx, Msg_RW rw)
         {
-            foreach (Msg_XXYH user in tz.Users)
+            foreach (Msg_XXYH user in rw.Users)
             {
                 xtxx.Readers.Add(user);
             }
