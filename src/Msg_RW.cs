@@ -205,9 +205,9 @@ namespace LorneRen.Model {
         public TestData() {
         }
 
-        public TestData(string bh, int bt) {
+        public TestData(string bh, int xxlx) {
             _bh = bh;
-            _xxlx = bt;
+            _xxlx = xxlx;
         }
 
         public string BH {

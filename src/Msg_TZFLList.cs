@@ -25,17 +25,17 @@ namespace LorneRen.Model
         public Msg_TZFL GetById(int id)
         {
             ISession session = BllFactory.SessionFactory.OpenSession();
-            Msg_TZFL account = null;
+            Msg_TZFL item = null;
             try
             {
-                account = session.Get<Msg_TZFL>(id);
+                item = session.Get<Msg_TZFL>(id);
             }
             finally
             {
                 session.Close();
             }
            
-            return account;
+            return item;
         }
         public bool Save(Msg_TZFL item, bool isAdd)
         {

@@ -25,17 +25,17 @@ namespace LorneRen.Model
         public MessageKind GetById(int id)
         {
             ISession session = BllFactory.SessionFactory.OpenSession();
-            MessageKind account = null;
+            MessageKind item = null;
             try
             {
-                account = session.Get<MessageKind>(id);
+                item = session.Get<MessageKind>(id);
             }
             finally
             {
                 session.Close();
             }
             
-            return account;
+            return item;
         } 
         public bool Save(MessageKind item, bool isAdd)
         {
