@@ -1,5 +1,4 @@
 using System;
-using Iesi.Collections;
 using System.Collections.Generic;
 
 namespace LorneRen.Model

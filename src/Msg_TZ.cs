@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Iesi.Collections;
 
 namespace LorneRen.Model
 {

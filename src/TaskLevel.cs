@@ -1,5 +1,3 @@
-using Iesi.Collections;
-
 namespace LorneRen.Model
 {
     /// <summary>
