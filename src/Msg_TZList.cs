@@ -307,16 +307,16 @@ namespace LorneRen.Model {
             bool res = false;
             ISession session = BllFactory.SessionFactory.OpenSession();
             ITransaction transaction = session.BeginTransaction();
-            //撤销系统信息
-            Msg_XTXX xtxx = new Msg_XTXX();
-            xtxx.Kind = new Msg_XTXXLXList().GetById(1);
-            xtxx.Id = System.Guid.NewGuid().ToString();
-            xtxx.Title = xtxx.Kind.KindName;
-            xtxx.Content = string.Format(xtxx.Kind.KindDescription,msg.Title,msg.Sender.UserName);
-            xtxx.Remark = "";
-            xtxx.PublishTime = DateTime.Now;
-            addXTXXReaders(xtxx, msg);
             try {
+                //撤销系统信息
+                Msg_XTXX xtxx = new Msg_XTXX();
+                xtxx.Kind = new Msg_XTXXLXList().GetById(1);
+                xtxx.Id = System.Guid.NewGuid().ToString();
+                xtxx.Title = xtxx.Kind.KindName;
+                xtxx.Content = string.Format(xtxx.Kind.KindDescription,msg.Title,msg.Sender.UserName);
+                xtxx.Remark = "";
+                xtxx.PublishTime = DateTime.Now;
+                addXTXXReaders(xtxx, msg);
                 session.Save(xtxx);
                 session.Delete(msg);
                 transaction.Commit();

@@ -200,6 +200,22 @@ namespace LorneRen.Model.Tests
             Msg_XTXX fetched = messages.GetById(message.Id);
             Assert.Equal(new[] { first.UserId, second.UserId }.OrderBy(s => s),
                 fetched.Readers.Select(r => r.UserId).OrderBy(s => s));
+
+            // A notice with no sender cannot be described; the failed withdrawal closes its session.
+            Msg_TZ unsent = Publish(null, null, "Unsent", first);
+            NHibernate.Stat.IStatistics statistics = BllFactory.SessionFactory.Statistics;
+            statistics.IsStatisticsEnabled = true;
+            try
+            {
+                long open = statistics.SessionOpenCount - statistics.SessionCloseCount;
+                Assert.Throws<NullReferenceException>(() => notices.Cancel(notices.GetById(unsent.Id)));
+                Assert.Equal(open, statistics.SessionOpenCount - statistics.SessionCloseCount);
+            }
+            finally
+            {
+                statistics.IsStatisticsEnabled = false;
+            }
+            Assert.NotNull(notices.GetById(unsent.Id));
         }
     }
 }
